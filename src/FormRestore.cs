@@ -587,10 +587,10 @@ namespace USB_Image_Tool_Custom
         {
             string exe, txt;
 
-            // Cuts the path at the last backslash to get the program folder, e.g. a\b\tool.exe
+            // The program folder: the executable's path without its file name, e.g. a\b\tool.exe
             // gives a\b.
-            exe = Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf('\\'));
-            txt = exe + "\\image.txt";
+            exe = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+            txt = System.IO.Path.Combine(exe, "image.txt");
             if (System.IO.File.Exists(txt))
             {
                 // If the file is absent, the box keeps its designer text.
