@@ -511,12 +511,12 @@ namespace USB_Image_Tool_Custom
                         }
                         else
                         {
-                            // With no volume path there is no keyed icon, so image index 0 is
-                            // used.
+                            // With no volume path there is no keyed icon, so image index -1
+                            // shows none.
                             item = listViewDev.Items.Add(
                                 dev.ToString(),
                                 "",
-                                0);
+                                -1);
                         }
                         // Boxed as uint, which the (uint) casts elsewhere depend on.
                         item.Tag = vol;
