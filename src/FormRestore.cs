@@ -462,6 +462,7 @@ namespace USB_Image_Tool_Custom
 
             // Empty list
             listViewDev.Items.Clear();
+            imageListLarge.Images.Clear();
 
             // Find devices and volumes
             Usbit32.ClearDevices();

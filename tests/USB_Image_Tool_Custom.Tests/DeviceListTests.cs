@@ -34,7 +34,7 @@ namespace USB_Image_Tool_Custom.Tests
         {
             using (Window window = new Window())
             {
-                window.Device("first.img", 4096);
+                window.Device("first.img", 4096, i => (byte)(i == 510 ? 0x55 : i == 511 ? 0xAA : 0));
                 window.Start();
                 Assert.Null(window.On(() => window.Find("second.img")));
 
@@ -42,6 +42,9 @@ namespace USB_Image_Tool_Custom.Tests
 
                 Assert.True(Window.Wait(() => window.On(() => window.Find("second.img")) != null, 5000));
                 Assert.NotNull(window.On(() => window.Find("first.img")));
+                // The rescan holds one icon for the one device with a volume, not one per scan.
+                ListView list = window.Control<ListView>("listViewDev");
+                Assert.Equal(1, window.On(() => list.LargeImageList.Images.Count));
             }
         }
 
