@@ -115,7 +115,6 @@ namespace USB_Image_Tool_Custom
                     // Cancel requests are not awaited, so this blocks the UI thread for one second
                     // to give them time before notifications are dropped.
                     Thread.Sleep(1000); // high cpu care
-                    Notifications.UnregisterChangeNotify();
                 }
                 else
                 {
@@ -131,6 +130,9 @@ namespace USB_Image_Tool_Custom
         /// <param name="e">Not used.</param>
         private void FormRestore_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // Release the change notifications registered in Load, whether or not a device ran.
+            Notifications.UnregisterChangeNotify();
+
             // Cleanup 32-bit function lib
             if (Usbit32.Version == 1810u)
             {

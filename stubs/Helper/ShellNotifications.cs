@@ -34,11 +34,11 @@ namespace USB_Image_Tool_Helper
         }
 
         /// <summary>
-        /// Stop watching.
+        /// Stop watching, if RegisterChangeNotify started it.
         /// </summary>
         public void UnregisterChangeNotify()
         {
-            watcher.Dispose();
+            watcher?.Dispose();
             Application.RemoveMessageFilter(this);
         }
 
