@@ -11,7 +11,7 @@ namespace USB_Image_Tool_Custom.Tests
         {
             using (Window window = new Window())
             {
-                string boot = window.Device("boot.img", 1 << 20, i => (byte)(i == 510 ? 0x55 : i == 511 ? 0xAA : 0));
+                string boot = window.Device("boot.img", 1 << 20, BootSignature);
                 window.Device("plain.bin", 3000);
                 window.Start();
 
@@ -34,7 +34,7 @@ namespace USB_Image_Tool_Custom.Tests
         {
             using (Window window = new Window())
             {
-                window.Device("first.img", 4096, i => (byte)(i == 510 ? 0x55 : i == 511 ? 0xAA : 0));
+                window.Device("first.img", 4096, BootSignature);
                 window.Start();
                 Assert.Null(window.On(() => window.Find("second.img")));
 
@@ -58,6 +58,14 @@ namespace USB_Image_Tool_Custom.Tests
                 Assert.Equal(Strings.ERR_NO_DEVICE_FOLDER_TEXT, Window.Answer("OK"));
                 Assert.True(Window.Wait(() => window.Closed));
             }
+        }
+
+        /// <summary>
+        /// The bytes of a device whose first sector ends with 55 AA, which gives it a volume.
+        /// </summary>
+        private static byte BootSignature(int i)
+        {
+            return (byte)(i == 510 ? 0x55 : i == 511 ? 0xAA : 0);
         }
 
         private static string[] Texts(ListViewItem item)
