@@ -346,20 +346,20 @@ namespace USB_Image_Tool_Custom
                     ButtonsRunning();
 
                     // Refresh from selected device.
-                    uint erase = Usbit32.GetProgressStep(Convert.ToUInt32(listViewDev.SelectedItems[0].Name), (uint)listViewDev.SelectedItems[0].Tag);
+                    uint step = Usbit32.GetProgressStep(Convert.ToUInt32(listViewDev.SelectedItems[0].Name), (uint)listViewDev.SelectedItems[0].Tag);
                     uint percent = Usbit32.GetProgress(Convert.ToUInt32(listViewDev.SelectedItems[0].Name), (uint)listViewDev.SelectedItems[0].Tag);
 
                     // Step 0 is preparing, 1 reading, 2 writing, and any other value clears the
                     // text.
-                    if (erase == 0)
+                    if (step == 0)
                     {
                         textBoxProgress.Text = Strings.MODE_PREPARING_TEXT;
                     }
-                    else if (erase == 1)
+                    else if (step == 1)
                     {
                         textBoxProgress.Text = String.Format(Strings.MODE_READING_TEXT, percent.ToString());
                     }
-                    else if (erase == 2)
+                    else if (step == 2)
                     {
                         textBoxProgress.Text = String.Format(Strings.MODE_WRITING_TEXT, percent.ToString());
                     }
