@@ -48,7 +48,7 @@ namespace USB_Image_Tool_Custom
 
             // Every matching message rebuilds the whole list before default handling, so one
             // hardware change can trigger several rescans.
-            if ((msg.Msg == WM_DEVICECHANGE) || ((uint)msg.Msg == WM_SHELLNOTIFY))
+            if ((msg.Msg == WM_DEVICECHANGE) || (msg.Msg == WM_SHELLNOTIFY))
             {
                 DevicesScan();
             }
@@ -525,7 +525,7 @@ namespace USB_Image_Tool_Custom
                         item.Tag = vol;
                         item.SubItems.Add(dev.ToString());
                         item.SubItems.Add(id.ToString());
-                        item.SubItems.Add(size.ToString());
+                        item.SubItems.Add(size);
                         item.SubItems.Add(label.ToString());
                         item.SubItems.Add(path.ToString());
 
