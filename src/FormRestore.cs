@@ -537,14 +537,14 @@ namespace USB_Image_Tool_Custom
             }
 
             // Reselect devices that are still running
-            foreach (ListViewItem key in listViewDev.Items)
+            foreach (ListViewItem item in listViewDev.Items)
             {
                 // Selecting a still-running device raises ItemSelectionChanged, and the next tick
                 // then switches the buttons to the running state. MultiSelect is off, so only one
                 // stays selected.
-                if (Usbit32.GetRunning(Convert.ToUInt32(key.Name), (uint)key.Tag))
+                if (Usbit32.GetRunning(Convert.ToUInt32(item.Name), (uint)item.Tag))
                 {
-                    key.Selected = true;
+                    item.Selected = true;
                 }
             }
         }
@@ -558,9 +558,9 @@ namespace USB_Image_Tool_Custom
             // Every listed device is checked, and a single running one makes the result true.
             bool busy = false;
 
-            foreach (ListViewItem key in listViewDev.Items)
+            foreach (ListViewItem item in listViewDev.Items)
             {
-                if (Usbit32.GetRunning(Convert.ToUInt32(key.Name), (uint)key.Tag))
+                if (Usbit32.GetRunning(Convert.ToUInt32(item.Name), (uint)item.Tag))
                 {
                     busy = true;
                 }
@@ -576,10 +576,10 @@ namespace USB_Image_Tool_Custom
         {
             uint ignore = 0;
 
-            foreach (ListViewItem key in listViewDev.Items)
+            foreach (ListViewItem item in listViewDev.Items)
             {
                 // The cancel is sent to every listed device, whether running or not.
-                Usbit32.CancelOperation(Convert.ToUInt32(key.Name), (uint)key.Tag, ref ignore);
+                Usbit32.CancelOperation(Convert.ToUInt32(item.Name), (uint)item.Tag, ref ignore);
             }
         }
 
