@@ -588,12 +588,12 @@ namespace USB_Image_Tool_Custom
         /// </summary>
         private void GetImage()
         {
-            string exe, txt;
+            string folder, txt;
 
             // The program folder: the executable's path without its file name, e.g. a\b\tool.exe
             // gives a\b.
-            exe = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-            txt = System.IO.Path.Combine(exe, "image.txt");
+            folder = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+            txt = System.IO.Path.Combine(folder, "image.txt");
             if (System.IO.File.Exists(txt))
             {
                 // If the file is absent, the box keeps its designer text.
