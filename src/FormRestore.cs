@@ -31,7 +31,7 @@ namespace USB_Image_Tool_Custom
         private TextBox textBoxProgress;
         private Button buttonReset;
         private RichTextBox richTextBoxImage;
-        private PictureBox pictureBox1;
+        private PictureBox pictureBoxHeader;
         private Button buttonImage;
         private OpenFileDialog openFileDialogImage;
 
@@ -639,11 +639,11 @@ namespace USB_Image_Tool_Custom
             this.richTextBoxImage = new System.Windows.Forms.RichTextBox();
             this.openFileDialogImage = new System.Windows.Forms.OpenFileDialog();
             this.buttonImage = new System.Windows.Forms.Button();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxHeader = new System.Windows.Forms.PictureBox();
             this.buttonReset = new System.Windows.Forms.Button();
             this.buttonWriteCancel = new System.Windows.Forms.Button();
             this.buttonWriteStart = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxHeader)).BeginInit();
             this.SuspendLayout();
             // 
             // imageListIcons
@@ -745,12 +745,12 @@ namespace USB_Image_Tool_Custom
             this.buttonImage.UseVisualStyleBackColor = true;
             this.buttonImage.Click += new System.EventHandler(this.buttonImage_Click);
             // 
-            // pictureBox1
+            // pictureBoxHeader
             // 
-            resources.ApplyResources(this.pictureBox1, "pictureBox1");
-            this.pictureBox1.Image = global::USB_Image_Tool_Custom.Properties.Resources.header;
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.TabStop = false;
+            resources.ApplyResources(this.pictureBoxHeader, "pictureBoxHeader");
+            this.pictureBoxHeader.Image = global::USB_Image_Tool_Custom.Properties.Resources.header;
+            this.pictureBoxHeader.Name = "pictureBoxHeader";
+            this.pictureBoxHeader.TabStop = false;
             // 
             // buttonReset
             // 
@@ -783,7 +783,7 @@ namespace USB_Image_Tool_Custom
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.buttonImage);
             this.Controls.Add(this.listViewDev);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.pictureBoxHeader);
             this.Controls.Add(this.richTextBoxImage);
             this.Controls.Add(this.buttonReset);
             this.Controls.Add(this.textBoxProgress);
@@ -795,7 +795,7 @@ namespace USB_Image_Tool_Custom
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormRestore_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormRestore_FormClosed);
             this.Load += new System.EventHandler(this.FormRestore_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxHeader)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -19,7 +19,7 @@ namespace USB_Image_Tool_Custom.Tests
                 Assert.Equal("Write", write.Text);
                 Assert.Equal(window.On(() => write.Bounds), window.Control<Button>("buttonWriteCancel").Bounds);
                 Assert.Equal("Size", window.Control<ListView>("listViewDev").Columns[3].Text);
-                Assert.NotNull(window.Control<PictureBox>("pictureBox1").Image);
+                Assert.NotNull(window.Control<PictureBox>("pictureBoxHeader").Image);
                 Assert.StartsWith("No notes", window.Control<RichTextBox>("richTextBoxImage").Text);
             }
         }
